@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -200,7 +201,14 @@ public class Jobs : Play
 		var movement = slow.GetComponent<TrafficCarsMovement>();
 		Run("wait 1");
 		Assert.Equal(-2f, slow.transform.position.x);
-		Assert.True(movement.indicatorRight.activeSelf != movement.indicatiorLeft.activeSelf || Run("wait 0.25") != null && movement.indicatorRight.activeSelf != movement.indicatiorLeft.activeSelf);
+		var toward = movement.targetposition > -2f ? movement.indicatorRight : movement.indicatiorLeft;
+		var lit = new HashSet<bool>();
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Run("wait 0.02");
+			lit.Add(toward.activeSelf);
+		}
+		Assert.Equal(2, lit.Count);
 		Run("wait 2");
 		Assert.Contains(slow.transform.position.x, new[] { 2f, -5.5f });
 		Assert.False(movement.indicatorRight.activeSelf || movement.indicatiorLeft.activeSelf);
