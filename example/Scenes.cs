@@ -227,12 +227,7 @@ public static class Scenes
 
 	static bool Under(Transform t, Transform scope)
 	{
-		return scope == null ? !templates.Contains(Root(t).gameObject) : t == scope || (t.parent != null && Under(t.parent, scope));
-	}
-
-	static Transform Root(Transform t)
-	{
-		return t.parent == null ? t : Root(t.parent);
+		return scope == null ? !templates.Contains(t.root.gameObject) : t == scope || (t.parent != null && Under(t.parent, scope));
 	}
 
 	/// <summary>
