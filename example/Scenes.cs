@@ -13,7 +13,8 @@ using Object = UnityEngine.Object;
 public static class Scenes
 {
 	/// <summary>
-	/// Handler name to the behaviour that answers it and the sprite that shows its button, if any.
+	/// Handler name to the behaviour that answers it and the sprite that is its button, if any: a
+	/// hidden sprite takes no taps. Next and Previous hold their sprites inside, so they always do.
 	/// </summary>
 	public static readonly Dictionary<string, (Func<MonoBehaviour> target, UISprite sprite)> buttons = new Dictionary<string, (Func<MonoBehaviour>, UISprite)>();
 	/// <summary>
@@ -79,8 +80,6 @@ public static class Scenes
 		menu.nextSprite.spriteName = "B_Next";
 		menu.previousSprite.spriteName = "B_Previous";
 		Buttons(menu);
-		buttons["Nextcar"] = (() => menu, menu.nextSprite);
-		buttons["Previouscar"] = (() => menu, menu.previousSprite);
 	}
 
 	static void Track()
