@@ -58,6 +58,9 @@ public class General : MonoBehaviour {
 	float temp;
 	bool continuegamebool;
 	bool onceagain;
+	/// <summary>
+	/// Set when MyFunction has banked this run, so no later path banks it again.
+	/// </summary>
 	bool once;
 	int points;
 	int multiplier;
@@ -306,7 +309,8 @@ public class General : MonoBehaviour {
 		
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			// Freezes gameplay behind the quit prompt; QuitGameNo sets the time scale back to 1.
+			// Freezes gameplay behind the quit prompt; QuitGameNo sets the time scale back to 1 unless
+			// the game is paused.
 			Time.timeScale = 0f;
 			quitgamepanel.SetActive(true);
 		}
@@ -386,7 +390,7 @@ public class General : MonoBehaviour {
 
 	public void QuitGameNo()
 	{
-		Time.timeScale = 1f;
+		Time.timeScale = pausegame ? 0f : 1f;
 		quitgamepanel.SetActive (false);
 	}
 
@@ -489,11 +493,16 @@ public class General : MonoBehaviour {
 
 	/// <summary>
 	/// Banks the run: score = meters times the car multiplier (1, 2, 5, 8, 10) plus 100 per close
-	/// call, e.g. car 3 with 400 m and 2 close calls scores 2000 + 200 = 2200. Each call adds
-	/// levelpoints again and changes it in place, so every call banks more points.
+	/// call, e.g. car 3 with 400 m and 2 close calls scores 2000 + 200 = 2200. Only the first call
+	/// of a run banks; the game-over timer after ContinueCrossButton adds nothing.
 	/// </summary>
 	public void MyFunction()
 	{
+		if (once)
+		{
+			return;
+		}
+		once = true;
 		if (car1.activeInHierarchy)
 		{
 			distancelabel.text =(levelpoints).ToString()+ " METERS";

@@ -85,7 +85,7 @@ public class MainMenu : MonoBehaviour
 	                // each frame closes about 2.5% of the remaining gap.
 	                mainCamera.transform.position= Vector3.Lerp (mainCamera.transform.position, point1.position, Time.deltaTime * 1.5f);
 					nextSprite.enabled=true;
-					// The first car hides Previous, which keeps counter from going below 0.
+					// The first car hides Previous; Previouscar keeps counter from going below 0.
 					previousSprite.enabled=false;
 					carNameLabel.text="HONDA";
 					unlockLabel.text="SELECT";
@@ -237,7 +237,7 @@ public class MainMenu : MonoBehaviour
 					
 			if(counter==4){
                    mainCamera.transform.position= Vector3.Lerp (mainCamera.transform.position, point5.position, Time.deltaTime * 1.5f);
-					// The last car hides Next, which keeps counter from going above 4.
+					// The last car hides Next; Nextcar keeps counter from going above 4.
 					nextSprite.enabled=false;
 					previousSprite.enabled=true;
 					carNameLabel.text="NISSAN";
@@ -376,8 +376,9 @@ public class MainMenu : MonoBehaviour
 	
 	 public void Nextcar()
 	{
-		// The 0 to 4 range relies on Update hiding Next on the last car and Previous on the first.
-		counter++;
+		// Hiding Next on the last car leaves its button, so counter stops at 4 here.
+		counter=Mathf.Min(counter+1,4);
+		errorLabel.enabled=false;
 		speedSprite.fillAmount=0;
 		accelerationSprite.fillAmount=0;
 		handlingSprite.fillAmount=0;
@@ -387,7 +388,8 @@ public class MainMenu : MonoBehaviour
 	
 	public void Previouscar()
 	{
-		counter=counter-1;
+		counter=Mathf.Max(counter-1,0);
+		errorLabel.enabled=false;
 		speedSprite.fillAmount=0;
 		accelerationSprite.fillAmount=0;
 		handlingSprite.fillAmount=0;

@@ -42,6 +42,9 @@ public class PlayerControls : MonoBehaviour {
 		
 		if(Input.acceleration.z > 0.05)
 		        {
+		 if(brake){
+		 	OnBrakeRelease();
+		 }
 		 race=true;
 		 brake=false;  
 		OnRacePress();

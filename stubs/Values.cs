@@ -58,6 +58,16 @@ namespace UnityEngine
 		{
 			return (int)Math.Round(f);
 		}
+
+		public static int Min(int a, int b)
+		{
+			return Math.Min(a, b);
+		}
+
+		public static int Max(int a, int b)
+		{
+			return Math.Max(a, b);
+		}
 	}
 
 	/// <summary>

@@ -53,7 +53,8 @@ public class Jobs : Play
 	public void ShowroomGoesThroughTheCarsWithTheirStatsAndPrices()
 	{
 		Start(0);
-		var screen = Run("PlayGameButton", "wait 2");
+		Assert.Contains("carNameLabel: AUDI", Run("PlayGameButton", "Previouscar", "Nextcar"));
+		var screen = Run("Previouscar", "wait 2");
 		Assert.Contains("carNameLabel: HONDA\nnextSprite: B_Next\nspeedSprite: 0.20\naccelerationSprite: 0.40\nhandlingSprite: 0.40\nbrakesSprite: 0.20\nunlockLabel: SELECT\n", screen);
 		foreach (var (car, price) in new[] { ("AUDI", "50,000"), ("BMW", "100,000"), ("TOYOTA", "200,000"), ("NISSAN", "500,000") })
 		{
@@ -62,7 +63,7 @@ public class Jobs : Play
 			Assert.Contains("unlockLabel: UNLOCK\nlockedLabel: LOCKED\nunlockPrice: " + price, screen);
 		}
 		Assert.Contains("previousSprite: B_Previous\nspeedSprite: 0.80\naccelerationSprite: 0.60\nhandlingSprite: 0.80\nbrakesSprite: 0.60\n", screen);
-		Assert.DoesNotContain("nextSprite", Run("Nextcar"));
+		Assert.Contains("brakesSprite: 0.60", Run("Nextcar", "wait 1"));
 		Assert.Equal(50f, Find<MainMenu>().mainCamera.transform.position.x, 1);
 		Assert.NotEqual(0f, Object.FindObjectsOfType<CarMovementMainMenu>()[0].transform.localEulerAngles.y);
 	}
@@ -286,7 +287,7 @@ public class Jobs : Play
 		Assert.Equal(100 + score, PlayerPrefs.GetInt("POINTS"));
 		Run("wait 2");
 		Assert.Equal(2, Application.loadedLevel);
-		Assert.Equal(100 + score * 2, PlayerPrefs.GetInt("POINTS"));
+		Assert.Equal(100 + score, PlayerPrefs.GetInt("POINTS"));
 		Assert.Equal(3, General.carhealth);
 	}
 
@@ -305,6 +306,9 @@ public class Jobs : Play
 		Assert.Contains("quitgamepanel", Run("press Escape"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.DoesNotContain("quitgamepanel", Run("QuitGameNo"));
+		Run("PauseButton", "press Escape", "QuitGameNo");
+		Assert.Equal(0f, Time.timeScale);
+		Run("ResumeGameButton");
 		Run("CrazyBikeTrafficRacing", "ChartboostMoreGames", "wait 1", "MainMenuButton");
 		Assert.Contains("open page: https://play.google.com/store/apps/details?id=com.example.crazy.bike.traffic.racer.free\nopen page: https://play.google.com/store/apps/developer?id=ZALVORO+Top+Games+Developer\n", Printed);
 		Assert.True(PlayerPrefs.GetInt("POINTS") > banked);
