@@ -50,8 +50,7 @@ public class MainMenu : MonoBehaviour
     {
 		// Restores normal time in case an earlier scene left it at 0.
 		Time.timeScale=1;
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		speedSprite.fillAmount=0;
 		accelerationSprite.fillAmount=0;
 		handlingSprite.fillAmount=0;

@@ -196,4 +196,12 @@ namespace UnityEngine
 		public static int height = 480;
 		public static int sleepTimeout;
 	}
+
+	/// <summary>
+	/// Values for Screen.sleepTimeout.
+	/// </summary>
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
 }

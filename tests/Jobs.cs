@@ -41,7 +41,7 @@ public class Jobs : Play
 		Start(0, "POINTS=1234");
 		var menu = Find<MainMenu>();
 		Assert.Contains("pointsLabel: 1234 Points", Game.Screen());
-		Assert.Equal(-1, Screen.sleepTimeout);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		Assert.Equal(0.05f, menu.speedSprite.fillAmount, 3);
 		foreach (var line in new[] { "AdMob started", "AdMob interstitial loaded", "Unity Ads started", "Heyzap started", "AppLovin started", "StartApp splash shown", "AdMob banner shown" })
 		{
