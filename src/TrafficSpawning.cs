@@ -130,8 +130,7 @@ public class TrafficSpawning : MonoBehaviour {
 	/// Integer Random.Range excludes maxs, so (0,3) gives 0, 1 or 2.
 	/// </summary>
 	public int RandomNumberGeneration(int mins, int maxs ){
-	int a=Random.Range(mins,maxs);
-	return a;
+	return Random.Range(mins,maxs);
 	}
 
 }
